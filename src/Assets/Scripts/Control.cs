@@ -67,7 +67,7 @@ public class Control : MonoBehaviour
 		levelTask = cam.GetComponent<LevelTask>();
 			
 		if (Screen.orientation == ScreenOrientation.LandscapeLeft) isLeftLandscape = true;
-		else if (Screen.orientation == ScreenOrientation.LandscapeRight) isLeftLandscape = true;
+		else if (Screen.orientation == ScreenOrientation.LandscapeRight) isLeftLandscape = false;
 		else
 		{
 			Screen.orientation = ScreenOrientation.LandscapeLeft;
