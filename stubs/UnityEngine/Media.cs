@@ -73,6 +73,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			played = 0;
+			playing = false;
 			UnPause();
 		}
 
