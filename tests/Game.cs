@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -7,18 +8,31 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game as a new run of the host does, with saved prefs of the test's own.
+// Starts the game as a new run of the host does: statics as at the program's start, saved prefs of the test's own.
 static class Game
 {
 	static string prefs;
+	static Dictionary<FieldInfo, object> initial;
+
+	static object Copy(object value) { return value is Array a ? a.Clone() : value; }
 
 	public static void Start(bool restart = false)
 	{
 		if (!restart) prefs = Path.Combine(Path.GetTempPath(), "tuberide-test-" + Guid.NewGuid() + ".txt");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
-		foreach (Assembly a in new[] { typeof(Static).Assembly, typeof(Player).Assembly, typeof(Scenes).Assembly })
-			foreach (Type t in a.GetTypes())
-				if (!t.ContainsGenericParameters) t.TypeInitializer?.Invoke(null, null);
+		if (initial == null)
+		{
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Assembly a in new[] { typeof(Static).Assembly, typeof(Player).Assembly, typeof(Scenes).Assembly })
+				foreach (Type t in a.GetTypes())
+					if (!t.ContainsGenericParameters)
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy(f.GetValue(null));
+		}
+		// The scripts' finalizers clear statics (~Menu: PlusScore): let the last test's run now, not in this one.
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
+		foreach (KeyValuePair<FieldInfo, object> field in initial) field.Key.SetValue(null, Copy(field.Value));
 		Scenes.Register();
 		Player.Reset();
 		Player.Load("Menu");
