@@ -15,14 +15,16 @@ public static class Commands
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return "";
+		// A name may hold spaces ("Main Camera"): it is the rest of the line.
+		string name = line.Trim().Substring(w[0].Length).Trim();
 		try
 		{
 			switch (w[0])
 			{
-				case "click": return Press(w[1], true, true);
-				case "down": return Press(w[1], true, false);
-				case "up": return Press(w[1], false, true);
-				case "slide": return Slide(w[1], Number(w[2]));
+				case "click": return Press(name, true, true);
+				case "down": return Press(name, true, false);
+				case "up": return Press(name, false, true);
+				case "slide": return Slide(string.Join(" ", w, 1, w.Length - 2), Number(w[w.Length - 1]));
 				case "key": return Key(w[1]);
 				case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); return "";
 				case "drag": return Drag(Number(w[1]), Number(w[2]), Number(w[3]));
@@ -30,12 +32,12 @@ public static class Commands
 				case "screen": Screen.orientation = w[1] == "right" ? ScreenOrientation.LandscapeRight : ScreenOrientation.LandscapeLeft; return "";
 				case "hit": return Hit(w[1]);
 				case "bullet-hit": return BulletHit();
-				case "collide": return Collide(w[1]);
+				case "collide": return Collide(name);
 				case "run": Player.Step(Number(w[1])); return "";
-				case "show": return w.Length > 1 ? Show(w[1]) : Show();
+				case "show": return w.Length > 1 ? Show(name) : Show();
 			}
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
 		{
 			return "missing or wrong argument: " + line;
 		}
