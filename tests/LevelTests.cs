@@ -158,7 +158,7 @@ public class LevelTests
 		Assert.Equal("Fall into 1 objects per shot 2 times. (1/2)\n", Game.Tasks.GetObjectsInOneShoot.TaskName);
 		Game.Do("run 3");
 		Assert.False(bullet.IsShooting());
-		Assert.Equal(" is not shown", Game.Do("click Shoot").Substring(5));
+		Assert.Equal("Shoot is not shown", Game.Do("click Shoot"));
 		bullet.Shoot();
 		Assert.False(bullet.IsShooting());
 	}

@@ -84,7 +84,7 @@ public class MenuTests
 	{
 		Game.Start();
 		float x = Game.Get<Transform>("playLevelR1").position.x;
-		Assert.Equal(" is not shown", Game.Do("click left").Substring(4));
+		Assert.Equal("left is not shown", Game.Do("click left"));
 		Game.Do("click right");
 		Assert.Equal("Tube revers", Game.Text("StageName"));
 		Assert.Equal(x - Screen.width, Game.Get<Transform>("playLevelR1").position.x);
