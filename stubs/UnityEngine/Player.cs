@@ -84,10 +84,10 @@ namespace UnityEngine
 			{
 				float d = Time.deltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Send("FixedUpdate", b => b.started);
+				Send("FixedUpdate");
 				Time.deltaTime = d;
 			}
-			Send("Update", b => b.started);
+			Send("Update");
 			RunInvokes();
 			Input.EndFrame();
 			if (levelToLoad != null)
@@ -128,10 +128,11 @@ namespace UnityEngine
 			return list;
 		}
 
-		static void Send(string message, Predicate<MonoBehaviour> which)
+		// To each started script that is still enabled, on an active object, when its turn comes.
+		static void Send(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours(b => b.enabled && which(b)))
-				if (b && b.gameObject.activeInHierarchy) Call(b, message, null);
+			foreach (MonoBehaviour b in Behaviours(b => b.enabled && b.started))
+				if (b && b.enabled && b.gameObject.activeInHierarchy) Call(b, message, null);
 		}
 
 		internal static void Invoke(MonoBehaviour b, string method, float time)
