@@ -145,7 +145,7 @@ public class LevelTests
 		Game.Play("playLevel1");
 		Assert.Equal("no bullet is flying", Game.Do("run 2", "bullet-hit"));
 		Assert.False(Game.Shown("Shoot"));
-		Game.Do("hit BulletPlus");
+		Game.Do("hit BulletPlus", "hit BulletPlus");
 		Assert.True(Game.Shown("Shoot"));
 		Game.Do("click Shoot", "run 0.1");
 		Bullet bullet = Game.Get<Bullet>("Main Camera");
@@ -158,6 +158,8 @@ public class LevelTests
 		Assert.Equal("Fall into 1 objects per shot 2 times. (1/2)\n", Game.Tasks.GetObjectsInOneShoot.TaskName);
 		Game.Do("run 3");
 		Assert.False(bullet.IsShooting());
+		Assert.True(Game.Shown("Shoot"));
+		Game.Do("click Shoot", "run 3");
 		Assert.Equal("Shoot is not shown", Game.Do("click Shoot"));
 		bullet.Shoot();
 		Assert.False(bullet.IsShooting());
