@@ -221,6 +221,8 @@ public class LevelTests
 		Assert.StartsWith("Level tasks:", Game.Text("Task"));
 		Game.Do("click reload", "run 0.05");
 		Assert.Equal("level3", Application.loadedLevelName);
+		Assert.True(Game.Shown("pause"));
+		Assert.False(Game.Shown("back") || Game.Shown("reload") || Game.Shown("menu"));
 		Audio audio = Game.Get<Audio>("AllAudio");
 		Game.Do("click pause", "click menu", "run 0.05");
 		Assert.Equal("Menu", Application.loadedLevelName);
