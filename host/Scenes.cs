@@ -228,7 +228,7 @@ public static class Scenes
 
 		if (!space) return;
 		StayAtTrack stay = sphere.AddComponent<StayAtTrack>();
-		stay.obj = new GameObject[8];
+		stay.obj = new GameObject[8]; // StayAtTrack.Start fills it by name: Object01..Object08
 		stay.mLine = Mat("Line");
 		stay.mTrack = Mat("Track");
 		for (int i = 0; i < stay.obj.Length; i++)

@@ -60,7 +60,7 @@ public class Bullet : MonoBehaviour
 			levelTask.GetObjectsInOneShoot.SetTempMust(0);
 		}
 		step = Static.isRevers ? -1 : 1;
-		target = GoCheck.GetIndex() + step;
+		target = GoCheck.GetIndex() + step; //GoCheck держит index в 0..size-3 (вперёд) и 2..size-1 (назад)
 		left = distance;
 		bullet.position = GameObject.Find("Sphere").transform.position;
 	}
