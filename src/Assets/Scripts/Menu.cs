@@ -35,7 +35,7 @@ public class Menu : MonoBehaviour
 			
 			aud = GameObject.Find("AllAudio");
 			DontDestroyOnLoad(aud);
-			if (!Static.isPlayingSound && Static.isMusicAndSXF)
+			if (!Static.isPlayingSound && Static.isMusicAndSFX)
 				aud.GetComponent<Audio>().Play();
 		}
 		Application.targetFrameRate = 80;
@@ -126,7 +126,7 @@ public class Menu : MonoBehaviour
 	{
 		if (Static.isSound)
 		{
-			if (Static.isMusicAndSXF)
+			if (Static.isMusicAndSFX)
 				aud.GetComponent<Audio>().Play();
 			aud.name = "AllAudio2";
 		}
@@ -164,7 +164,7 @@ public class Menu : MonoBehaviour
 	{
         Static.isPaused = isP;
 
-		if (Static.isMusicAndSXF)
+		if (Static.isMusicAndSFX)
 		{
 			if (isP)
 				aud.GetComponent<Audio>().Pause();

@@ -9,7 +9,7 @@ public class Static {
 	public static bool isStartedPlay = false;
 	public static bool toShowPause = false;
 	public static bool isSound;
-	public static bool isMusicAndSXF;
+	public static bool isMusicAndSFX;
 	public static bool isSFXonly;
 	public static bool isSFX;
 	public static bool isVibro;

@@ -98,7 +98,7 @@ public class NewMenu : MonoBehaviour
 		Sound.image.sprite = SoundOn;
 		Static.isStartedPlay = true;
 		Static.isSound = true;
-		Static.isMusicAndSXF = true;
+		Static.isMusicAndSFX = true;
 		Static.isSFX = true;
 		Static.isSFXonly = false;
 	}
@@ -109,7 +109,7 @@ public class NewMenu : MonoBehaviour
 		Static.isSound = true;
 		Static.isSFXonly = true;
 		Static.isSFX = true;
-		Static.isMusicAndSXF = false;
+		Static.isMusicAndSFX = false;
 	}
 	void SetSoundOff()
 	{
@@ -118,12 +118,12 @@ public class NewMenu : MonoBehaviour
 		Static.isSound = false;
 		Static.isSFX = false;
 		Static.isSFXonly = false;
-		Static.isMusicAndSXF = false;
+		Static.isMusicAndSFX = false;
 	}
 	public void SoundChange()
 	{
 		bool isSFXonly = Static.isSFXonly;
-		bool isMuSFX = Static.isMusicAndSXF;
+		bool isMuSFX = Static.isMusicAndSFX;
 		GameObject audio = GameObject.Find("AllAudio");
 		if (isMuSFX) {
 			PlayerPrefs.SetInt ("Sound", 1);
@@ -347,7 +347,7 @@ public class NewMenu : MonoBehaviour
 			}else{
 				GameObject audi = GameObject.Find("AllAudio");
 				DontDestroyOnLoad(audi);
-				if(Static.isMusicAndSXF){ 
+				if(Static.isMusicAndSFX){ 
 					audi.GetComponent<Audio>().ChangeSong();
 					}
 			}
