@@ -30,7 +30,7 @@ public class Control : MonoBehaviour
 	
 	private Audio aud;
 
-	private bool isCan = true;
+	private bool canCrash = true;
 	private bool isLeftLandscape; //если поворот гаджета, то меняем угл и поворота
 	private int mulScore = 1; 
 
@@ -174,7 +174,7 @@ public class Control : MonoBehaviour
 
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.tag == "Die" && isCan)
+		if (col.tag == "Die" && canCrash)
 		{
 			if (Static.isVibro) Handheld.Vibrate ();
 			if (Static.isSFX) aud.PlayCrash();
@@ -187,7 +187,7 @@ public class Control : MonoBehaviour
 			OnlyRightTaskWithoutCrash(true);
 			RunWithoutCrashTask(true);
 			Score.AddScore(-10);
-			isCan = false;
+			canCrash = false;
 			SizeOfLifes.text = lifes.ToString();
 			if (lifes <= 0) {
 				cam.GetComponent<Menu> ().BeforeLose ();
@@ -261,7 +261,7 @@ public class Control : MonoBehaviour
 	{
 		if (Shield)
 			Shield.color = Color.white;
-		isCan = true;
+		canCrash = true;
 	}
 
 	public void Right()

@@ -5,20 +5,20 @@ public class FontSize : MonoBehaviour
 {
 	public byte size; // в сколько раз будет шрифт меньше экрана
 	public bool isHieght = true; //устанавливается по высоте, иначе по ширине
-	Text about;
+	Text text;
 	void Start () {
-		about = gameObject.GetComponent<Text>();
-		if (about != null)
+		text = gameObject.GetComponent<Text>();
+		if (text != null)
 		{
-			if (isHieght) about.fontSize = Screen.height / size;
-			else about.fontSize = Screen.width / size;
+			if (isHieght) text.fontSize = Screen.height / size;
+			else text.fontSize = Screen.width / size;
 		}
-		about = null;
+		text = null;
 		Destroy (gameObject.GetComponent<FontSize> ());
 	}
 
 	~FontSize()
 	{
-		about = null;
+		text = null;
 	}
 }

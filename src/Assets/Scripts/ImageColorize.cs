@@ -5,13 +5,13 @@ public class ImageColorize : MonoBehaviour {
 	
 	public bool Once = false;
 	
-	private Image l;
+	private Image image;
 	private float[] color;
 	private byte[] toColor;
 	private float time;
 
 	void Start () {
-		l = gameObject.GetComponent<Image> ();
+		image = gameObject.GetComponent<Image> ();
 		color = new float[3];
 		toColor = new byte[3];
 		for (int a = 0; a < 3; a++) {
@@ -27,11 +27,11 @@ public class ImageColorize : MonoBehaviour {
 				color[a] = (byte)Random.Range(70,255);
 			}
 		}
-		l.color = new Color32((byte)color[0], (byte)color[1], (byte)color[2], 255);
+		image.color = new Color32((byte)color[0], (byte)color[1], (byte)color[2], 255);
 		if (Once) {
 			color = null;
 			toColor = null;
-			l = null;
+			image = null;
 			Destroy(gameObject.GetComponent<ImageColorize>());
 		}
 	}
@@ -49,13 +49,13 @@ public class ImageColorize : MonoBehaviour {
 					toColor[a] = (byte)Random.Range(10,255);
 				}
 			}
-			l.color = new Color32((byte)color[0], (byte)color[1], (byte)color[2], 255);
+			image.color = new Color32((byte)color[0], (byte)color[1], (byte)color[2], 255);
 			time = 0;
 		}
 	}
 
 	~ImageColorize () {
-		l = null;
+		image = null;
 		color = null;
 		toColor = null;
 	}

@@ -2,21 +2,21 @@ using UnityEngine;
 
 public class LightColorize : MonoBehaviour {
 
-	private Light l;
+	private Light lightSource;
 	private float[] color;
 	private byte[] toColor;
 	private float time;
 
 	// Use this for initialization
 	void Start () {
-		l = gameObject.GetComponent<Light> ();
+		lightSource = gameObject.GetComponent<Light> ();
 		color = new float[3];
 		toColor = new byte[3];
 		for (int a = 0; a < 3; a++) {
 			toColor [a] = (byte)Random.Range (70, 255);
 			color [a] = (byte)Random.Range (70, 255);
 		}
-		l.color = new Color32 ((byte)color [0], (byte)color [1], (byte)color [2], 255);
+		lightSource.color = new Color32 ((byte)color [0], (byte)color [1], (byte)color [2], 255);
 	}
 	
 	// Update is called once per frame
@@ -41,13 +41,13 @@ public class LightColorize : MonoBehaviour {
 					}
 				}
 			}
-			l.color = new Color32 ((byte)color [0], (byte)color [1], (byte)color [2], 255);
+			lightSource.color = new Color32 ((byte)color [0], (byte)color [1], (byte)color [2], 255);
 			time = 0;
 		}
 	}
 
 	~LightColorize () {
-		l = null;
+		lightSource = null;
 		color = null;
 		toColor = null;
 	}

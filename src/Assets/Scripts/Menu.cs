@@ -292,12 +292,12 @@ public class Menu : MonoBehaviour
 		}
 	}
 
-	private void SaveScore(string str, int time)
+	private void SaveScore(string key, int value)
 	{
-		if (PlayerPrefs.GetInt(str, 0) < time)
+		if (PlayerPrefs.GetInt(key, 0) < value)
 		{
 			Timer.text += "\nbest score";
-			PlayerPrefs.SetInt(str, time);
+			PlayerPrefs.SetInt(key, value);
 		}
 	}
 

@@ -40,17 +40,17 @@ public class NewMenu : MonoBehaviour
 				Destroy(GameObject.Find("AllAudio"));
 
 			if(Static.stageInd%2 == 0){
-				loadingL();
+				ShowLoading();
 				Application.LoadLevelAsync("level"+Static.stage[Static.stageInd]+lev);
 			}
 			else {
-				loadingL();
+				ShowLoading();
 				Application.LoadLevelAsync( "level"+ Static.stage[Static.stageInd - 1] + lev);
 			}
 		}
 		
 	}
-	void loadingL()
+	void ShowLoading()
 	{
 		loadingImage.gameObject.SetActive (true);
 		darkBackGround.enabled = true;
@@ -428,11 +428,11 @@ public class NewMenu : MonoBehaviour
 		
 	}//start
 
-	void LeadScroll(float touchDelta2)
+	void LeadScroll(float touchDelta)
 	{
-		if ((touchDelta2 > 0 && leaderBoardText [ind].GetComponent<RectTransform>().anchoredPosition.y < leaderBoardText [ind].GetComponent<RectTransform>().rect.height - Screen.width / 4) || (touchDelta2 < 0 && leaderBoardText [ind].GetComponent<RectTransform>().anchoredPosition.y > 0)) {
+		if ((touchDelta > 0 && leaderBoardText [ind].GetComponent<RectTransform>().anchoredPosition.y < leaderBoardText [ind].GetComponent<RectTransform>().rect.height - Screen.width / 4) || (touchDelta < 0 && leaderBoardText [ind].GetComponent<RectTransform>().anchoredPosition.y > 0)) {
 			isScroledLead = true;
-			leaderBoardText [ind].transform.position += new Vector3 (0f, touchDelta2);
+			leaderBoardText [ind].transform.position += new Vector3 (0f, touchDelta);
 		} else {
 			leadEndScroll = false; 
 		}
@@ -444,7 +444,7 @@ public class NewMenu : MonoBehaviour
 		}
 		if (Input.touchCount == 1) { //Scroll buttons
 			Touch touch = Input.GetTouch(0);
-			float touchDelta2 = touch.deltaPosition.y * 5f;
+			float touchDelta = touch.deltaPosition.y * 5f;
 			if (leaderBoardText [0].enabled) {
 
 				if (Input.GetTouch(0).phase == TouchPhase.Began) {
@@ -457,14 +457,14 @@ public class NewMenu : MonoBehaviour
 					} else
 						ind = 3;
 				} else if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled) {
-					if (Mathf.Abs (touchDelta2) > 0f) {
-						leadScrollingEnd = touchDelta2 * 7;
+					if (Mathf.Abs (touchDelta) > 0f) {
+						leadScrollingEnd = touchDelta * 7;
 						leadEndScroll = true;
 					} else
 						leadEndScroll = false;
 				}
 				
-				LeadScroll (touchDelta2);
+				LeadScroll (touchDelta);
 				
 				
 			} else { 
@@ -476,11 +476,11 @@ public class NewMenu : MonoBehaviour
 					}
 				}
 
-				if (touchDelta2 < 0 && playButtons [Static.stageInd] [0].GetComponent<RectTransform> ().position.y >= Screen.height - Screen.height / 3.5f - Screen.height / 6 || touchDelta2 > 0 && playButtons [Static.stageInd] [playButtons [Static.stageInd].Length - 1].GetComponent<RectTransform> ().position.y <= Screen.height / 3) {
+				if (touchDelta < 0 && playButtons [Static.stageInd] [0].GetComponent<RectTransform> ().position.y >= Screen.height - Screen.height / 3.5f - Screen.height / 6 || touchDelta > 0 && playButtons [Static.stageInd] [playButtons [Static.stageInd].Length - 1].GetComponent<RectTransform> ().position.y <= Screen.height / 3) {
 					
 					if (playButtons [Static.stageInd].Length > 8 && canScrollPlayB) {//scroll buttons
 										for (int i = 0; i<playButtons[Static.stageInd].Length; i++) {
-											playButtons [Static.stageInd] [i].transform.position += new Vector3 (0f, touchDelta2);
+											playButtons [Static.stageInd] [i].transform.position += new Vector3 (0f, touchDelta);
 										}
 					isScroled = true;
 				}}	
