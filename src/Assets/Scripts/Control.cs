@@ -41,7 +41,7 @@ public class Control : MonoBehaviour
 		GameObject go = GameObject.Find ("SizeOfLifes");
 		if (go)
 			SizeOfLifes = go.GetComponent<Text> ();
-		go = null; go = GameObject.Find("Shield");
+		go = GameObject.Find("Shield");
 		if (go)
 			Shield = go.GetComponent<Image> ();
 		if (lifes != 1 && SizeOfLifes)
@@ -51,7 +51,7 @@ public class Control : MonoBehaviour
 			SizeOfLifes.text = lifes.ToString ();
 		}
 
-		go = null; go = GameObject.Find ("BackGround");
+		go = GameObject.Find ("BackGround");
 		if (go)
 			BackGround = go.GetComponent<Transform> ();
 		if (BackGround)

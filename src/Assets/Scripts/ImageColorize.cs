@@ -21,10 +21,10 @@ public class ImageColorize : MonoBehaviour {
 			}
 			if (b) {
 				toColor[a] = (byte)Random.Range(10,255);
-				color[a] = (byte)Random.Range(10,255);
+				color[a] = Random.Range(10,255);
 			} else {
 				toColor[a] = (byte)Random.Range(70,255);
-				color[a] = (byte)Random.Range(70,255);
+				color[a] = Random.Range(70,255);
 			}
 		}
 		image.color = new Color32((byte)color[0], (byte)color[1], (byte)color[2], 255);

@@ -14,7 +14,7 @@ public class Jump : MonoBehaviour {
 		if (!isUped) {
 			if (up) {
 				if (cam.localPosition.y < 0) {
-					cam.localPosition = Vector3.MoveTowards(cam.localPosition, new Vector3(0,0,0), Time.deltaTime * 20);
+					cam.localPosition = Vector3.MoveTowards(cam.localPosition, Vector3.zero, Time.deltaTime * 20);
 				} else {
 					up = false;
 				}

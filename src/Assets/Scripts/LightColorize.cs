@@ -14,7 +14,7 @@ public class LightColorize : MonoBehaviour {
 		toColor = new byte[3];
 		for (int a = 0; a < 3; a++) {
 			toColor [a] = (byte)Random.Range (70, 255);
-			color [a] = (byte)Random.Range (70, 255);
+			color [a] = Random.Range (70, 255);
 		}
 		lightSource.color = new Color32 ((byte)color [0], (byte)color [1], (byte)color [2], 255);
 	}

@@ -40,7 +40,7 @@ public class StayAtTrack : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter(Collision col) {
-		if ((col.gameObject).name == obj[ind - min].name) {
+		if (col.gameObject.name == obj[ind - min].name) {
 			if (levelTask.toStayAtLine && !levelTask.StayAtLine.HasDone) {
 				levelTask.StayAtLine.PlusTempMust(1);
 			}

@@ -122,10 +122,8 @@ public class NewMenu : MonoBehaviour
 	}
 	public void SoundChange()
 	{
-		bool isSFXonly = Static.isSFXonly;
-		bool isMuSFX = Static.isMusicAndSFX;
 		GameObject audio = GameObject.Find("AllAudio");
-		if (isMuSFX) {
+		if (Static.isMusicAndSFX) {
 			PlayerPrefs.SetInt ("Sound", 1);
 			audio.GetComponent<Audio>().PlayPickF();
 			DontDestroyOnLoad(audio);
@@ -133,7 +131,7 @@ public class NewMenu : MonoBehaviour
 			audio.GetComponent<Audio>().Pause();
 			audio.GetComponent<Audio>().DontRepeat();
 
-		} else if(isSFXonly) { 
+		} else if(Static.isSFXonly) { 
 			PlayerPrefs.SetInt ("Sound", 0);
 			SetSoundOff();
 		} else{
@@ -340,8 +338,7 @@ public class NewMenu : MonoBehaviour
 		if(Static.isSound){
 			GameObject audio;
 			if ((audio = GameObject.Find ("AllAudio2"))) {
-				GameObject a = GameObject.Find ("AllAudio");
-				Destroy (a);
+				Destroy (GameObject.Find ("AllAudio"));
 				audio.name = "AllAudio";
 				DontDestroyOnLoad (audio);
 			}else{
@@ -355,8 +352,8 @@ public class NewMenu : MonoBehaviour
 
 		//position buttons
 		float i1 = 8f;
-		About.GetComponent<RectTransform>().position = new Vector3(Screen.height/i1, (float)Screen.height/i1, 0f);
-		LeaderBoard.GetComponent<RectTransform>().position = new Vector3(Screen.width-Screen.height/i1, (float)Screen.height/i1, 0f);
+		About.GetComponent<RectTransform>().position = new Vector3(Screen.height/i1, Screen.height/i1, 0f);
+		LeaderBoard.GetComponent<RectTransform>().position = new Vector3(Screen.width-Screen.height/i1, Screen.height/i1, 0f);
 
 		Vibro.GetComponent<RectTransform>().position = new Vector3(Screen.width/2-Screen.width/7, Screen.height-Screen.height/9, 0f);
 		Sound.GetComponent<RectTransform>().position = new Vector3(Screen.width/2, Screen.height-Screen.height/9, 0f);
@@ -367,16 +364,16 @@ public class NewMenu : MonoBehaviour
 		IR.GetComponent<RectTransform>().position = new Vector3(Screen.width/2+Screen.width/16, Screen.height-Screen.height/9, 0f);
 		Away.GetComponent<RectTransform>().position = new Vector3(Screen.width/2+Screen.width/5.7f, Screen.height-Screen.height/9, 0f);
 
-		loadingImage.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, (float)(Screen.width / 10));
-		loadingImage.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Vertical, (float)(Screen.width / 10));
+		loadingImage.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, Screen.width / 10);
+		loadingImage.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Vertical, Screen.width / 10);
 
-		slider.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, (float)Screen.width / 4.3f);
-		slider.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Vertical, (float)(Screen.width / 31));
-		slider.handleRect.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, (float)(Screen.width / 31));
+		slider.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, Screen.width / 4.3f);
+		slider.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Vertical, Screen.width / 31);
+		slider.handleRect.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, Screen.width / 31);
 
-		velocitySlider.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, (float)Screen.width / 4.3f);
-		velocitySlider.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Vertical, (float)(Screen.width / 31));
-		velocitySlider.handleRect.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, (float)(Screen.width / 31));
+		velocitySlider.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, Screen.width / 4.3f);
+		velocitySlider.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Vertical, Screen.width / 31);
+		velocitySlider.handleRect.GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, Screen.width / 31);
 
 		playButtons = new Button[Static.MaxStageCount + 1][];
 		for (int j = 0; j <= Static.MaxStageCount; j++){
@@ -392,8 +389,8 @@ public class NewMenu : MonoBehaviour
 						}
 					}
 
-					leaderBoardText[j].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, (float)Screen.width/5.2f);
-					leaderBoardText[j].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (float)(i*Screen.width/12));
+					leaderBoardText[j].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, Screen.width/5.2f);
+					leaderBoardText[j].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, i*Screen.width/12);
 					leaderBoardText[j].GetComponent<RectTransform>().anchoredPosition = (new Vector3(-Screen.width/40, 0f));
 					playButtons[j] = new Button[i];
 					Static.Maxlevel[j] = i;
@@ -410,8 +407,8 @@ public class NewMenu : MonoBehaviour
 				
 				playButtons[j][i] = GameObject.Find("playLevel"+Static.stage[j]+(i+1)).GetComponent<Button>();
 
-				playButtons[j][i].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, (float)Screen.width/6.6f);
-				playButtons[j][i].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (float)Screen.height/7.5f);
+				playButtons[j][i].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, Screen.width/6.6f);
+				playButtons[j][i].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, Screen.height/7.5f);
 
 				playButtons[j][i].GetComponent<RectTransform>().position = new Vector3(Screen.width*s/5.5f+Screen.width/4.5f + Screen.width*j, Screen.height-Screen.height/3.5f-Screen.height*k/6, 0f);
 				playButtons[j][i].GetComponentInChildren<Text>().text = "level"+(i+1);
